@@ -1,0 +1,70 @@
+namespace aspx.easypack.ajax.action
+{
+	using System;
+	using System.Xml;
+	using System.IO;
+
+	using com.evteria.userinterface;
+	using com.evteria.orkinos.v2.text.compress.js;
+	using com.evteria.orkinos.v2.text.compress;
+
+	using com.evteria.io;
+
+	/// <summary>Page that compresses the script files listed in the batch process metadata.</summary>
+	public class Compress : GenericPage
+	{
+		private string result="";
+		protected override void Page_FirstLoad(System.Object sender,System.EventArgs e)
+		{
+			base.Page_FirstLoad(sender,e);
+			
+			try
+			{
+				// The metadata file is resolved from the site root, not from this page's folder.
+				Stream sr = File.Open(Server.MapPath("/resources/metadata/BatchProcess.xml"), FileMode.Open);
+				XmlTextReader xtr = new XmlTextReader(sr);
+
+				CodeCompressor compressor = new JSCompressor();
+
+				// Every node at depth 2 is passed to the compressor, including whitespace text
+				// nodes if the file is indented.
+				while(xtr.Read())
+				{
+					switch(xtr.Depth)
+					{
+						case 2 : 	CompressFile(xtr.Value,compressor);
+							break;		
+						default : break;
+					}
+				}
+
+				sr.Close();
+
+				// Reached only if every listed file compressed; the first failure skips the rest
+				// and reports the exception text instead.
+				result="SUCCESS";
+
+			}catch(Exception cb)
+			{
+				result = cb.ToString();
+			}
+		}
+
+		private void CompressFile(string fileName, CodeCompressor compressor)
+		{
+			FileName theFileName = new FileName(fileName);
+			CompressFile(theFileName, compressor);
+		}
+
+		private void CompressFile(FileName theFileName, CodeCompressor compressor)
+		{
+			compressor.CompressSpecial(theFileName);
+		}
+
+		protected override void Render(System.Web.UI.HtmlTextWriter writer)
+		{							
+			// The page outputs only the result text, with no surrounding markup.
+			writer.Write(result);	
+		}
+	}
+}

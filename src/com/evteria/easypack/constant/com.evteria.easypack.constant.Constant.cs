@@ -1,0 +1,14 @@
+namespace com.evteria.easypack.constant
+{
+	public sealed class Constant
+	{
+		public const string VERSION = "1.0.0";
+
+		/// <summary>
+		/// Site-relative path; FileList opens the same path through its own literal.
+		/// </summary>
+		public const string BATCH_XML_FILE_PATH = "/resources/metadata/BatchProcess.xml";
+
+		private Constant(){}
+	}
+}
