@@ -86,10 +86,14 @@ namespace easypack.tests {
 		}
 
 		[Fact]
-		public void CompressAnswersTheExceptionOfAMissingScript() {
-			site.List("lib_src.js", "missing.js");
+		public void AMissingScriptFailsOnlyItsOwnRequests() {
+			site.List("lib_src.js", "app.js", "missing/gone.js");
 
-			Assert.StartsWith("System.IO.FileNotFoundException", site.Request("/ajax/action/Compress.aspx", null));
+			Assert.StartsWith("System.IO.DirectoryNotFoundException", site.Request("/ajax/action/Compress.aspx", null));
+			Assert.StartsWith("FileList.ERROR::System.IO.DirectoryNotFoundException", site.Request("/ajax/view/FileList.aspx", "intCurrent=3"));
+			// BatchProcess.xml is closed again after each failure.
+			Assert.Equal("3|1|lib_src.js|function lib() { return 1; }\n", site.Request("/ajax/view/FileList.aspx", "intCurrent=1"));
+			Assert.StartsWith("System.IO.DirectoryNotFoundException", site.Request("/ajax/action/Compress.aspx", null));
 		}
 
 		[Fact]

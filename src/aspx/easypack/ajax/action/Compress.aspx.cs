@@ -21,24 +21,24 @@ namespace aspx.easypack.ajax.action
 			try
 			{
 				// The metadata file is resolved from the site root, not from this page's folder.
-				Stream sr = File.Open(Server.MapPath("/resources/metadata/BatchProcess.xml"), FileMode.Open);
-				XmlTextReader xtr = new XmlTextReader(sr);
-
-				CodeCompressor compressor = new JSCompressor();
-
-				// Every node at depth 2 is passed to the compressor, including whitespace text
-				// nodes if the file is indented.
-				while(xtr.Read())
+				using(Stream sr = File.Open(Server.MapPath("/resources/metadata/BatchProcess.xml"), FileMode.Open))
 				{
-					switch(xtr.Depth)
+					XmlTextReader xtr = new XmlTextReader(sr);
+
+					CodeCompressor compressor = new JSCompressor();
+
+					// Every node at depth 2 is passed to the compressor, including whitespace text
+					// nodes if the file is indented.
+					while(xtr.Read())
 					{
-						case 2 : 	CompressFile(xtr.Value,compressor);
-							break;		
-						default : break;
+						switch(xtr.Depth)
+						{
+							case 2 : 	CompressFile(xtr.Value,compressor);
+								break;		
+							default : break;
+						}
 					}
 				}
-
-				sr.Close();
 
 				// Reached only if every listed file compressed; the first failure skips the rest
 				// and reports the exception text instead.

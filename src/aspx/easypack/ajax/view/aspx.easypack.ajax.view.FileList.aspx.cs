@@ -26,30 +26,30 @@ namespace aspx.easypack.ajax.view {
                 if(intCurrent != null ){
                     current = Convert.ToInt32(intCurrent);
                 }
-                System.IO.Stream file = File.Open(Server.MapPath("/resources/metadata/BatchProcess.xml"), FileMode.Open);
+                using(System.IO.Stream file = File.Open(Server.MapPath("/resources/metadata/BatchProcess.xml"), FileMode.Open)){
                 
-                XmlTextReader reader = new XmlTextReader(file);
-                reader.XmlResolver = null;
-                int count = 0;
-                string sourceFileName="";
+                    XmlTextReader reader = new XmlTextReader(file);
+                    reader.XmlResolver = null;
+                    int count = 0;
+                    string sourceFileName="";
 			    
-				while(reader.Read()){
-                    // Every node read at depth 2 is counted, and reading goes on to the end, so
-                    // count is the total. The Nth node's Value is used as a file path.
-                    if(reader.Depth == 2){
-                        count++;
-                        if(count == current){
-							sourceFileName = reader.Value;
-							Encoding encoding = System.Text.Encoding.GetEncoding(1254);
-							StreamReader textReader = new StreamReader(sourceFileName, encoding);
-							result = textReader.ReadToEnd();
-							textReader.Close();
+    				while(reader.Read()){
+                        // Every node read at depth 2 is counted, and reading goes on to the end, so
+                        // count is the total. The Nth node's Value is used as a file path.
+                        if(reader.Depth == 2){
+                            count++;
+                            if(count == current){
+    							sourceFileName = reader.Value;
+    							Encoding encoding = System.Text.Encoding.GetEncoding(1254);
+    							StreamReader textReader = new StreamReader(sourceFileName, encoding);
+    							result = textReader.ReadToEnd();
+    							textReader.Close();
+                            }
                         }
                     }
-                }
                 
-                result = count + "|" + current + "|" + sourceFileName+ "|" + result;
-                file.Close();
+                    result = count + "|" + current + "|" + sourceFileName+ "|" + result;
+                }
             }catch(Exception exc){
                 result = "FileList.ERROR::" + exc.ToString();
             }
