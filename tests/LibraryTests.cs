@@ -17,7 +17,7 @@ namespace easypack.tests {
 			string documentation = File.ReadAllText(destination, Encoding.GetEncoding(1254));
 			File.Delete(source);
 			File.Delete(destination);
-			Assert.StartsWith("<?xml version=\"1.0\" encoding=\"iso-8859-9\"?>\r\n", documentation);
+			Assert.StartsWith("<?xml version=\"1.0\" encoding=\"windows-1254\"?>\r\n", documentation);
 			Assert.EndsWith("</meta-data>\r\n\r\n  Adds two numbers.\r\n  Says hi. \t</documentation>", documentation);
 		}
 

@@ -8,7 +8,7 @@ namespace com.evteria.constant
 		/// </summary>
 		public const int CODEPAGE = 1254;
 		
-		public const string XML_CONTENT_TYPE = "text/xml;charset=iso-5589-9";
+		public const string XML_CONTENT_TYPE = "text/xml;charset=iso-8859-9";
 		public const string AJAX_ENCODING = "UTF-8";
 		public const string DATA_ENCODING = "ISO-8859-9";
 		

@@ -30,7 +30,7 @@ namespace com.evteria.orkinos.v2.text.compress.js {
 			if(theFileName.Path.IndexOf("_src.js") > -1){
 				// "lib_src.js" is written to "lib.js", and any other "x.js" is written to
 				// "x_compressed.js".
-				Compress(theFileName.Path, theFileName.Name.Substring(0, theFileName.Name.IndexOf("_src")) + theFileName.Extension);
+				Compress(theFileName.Path, theFileName.Name.Substring(0, theFileName.Name.LastIndexOf("_src")) + theFileName.Extension);
 				return;
 			}
 			  
@@ -47,9 +47,9 @@ namespace com.evteria.orkinos.v2.text.compress.js {
             
 			FileName sourceFileName = new FileName(sourcePath);
             
-			// Every "_src" is removed from the directory-qualified name, so "dir/lib_src.js" looks
-			// for "dir/lib.h". A missing header adds nothing.
-			string headerPath =  sourceFileName.Name.Replace("_src", "") + ".h";
+			// Every "_src" in the file name, and none in its directories, is removed, so
+			// "dir/lib_src.js" looks for "dir/lib.h". A missing header adds nothing.
+			string headerPath =  System.Text.RegularExpressions.Regex.Replace(sourceFileName.Name, @"_src(?=[^/\\]*$)", "") + ".h";
 			string header = "";
 			if(File.Exists(headerPath)){
 

@@ -10,7 +10,7 @@ namespace com.evteria.orkinos.v2.text.document.js
 	{
 		/// XML header of the documentation file in the correct encoding format
 		private readonly string XML_HEADER  =	
-			"<?xml version=\"1.0\" encoding=\"iso-8859-9\"?>\r\n" +
+			"<?xml version=\"1.0\" encoding=\"windows-1254\"?>\r\n" +
 			"	<documentation>\r\n"+
 			"		<meta-data>\r\n"+
 			"			<info>XML documentation file generated with orkinos JS Documentation " +
