@@ -9,6 +9,7 @@ namespace aspx.easypack.ajax.action
 	using com.evteria.orkinos.v2.text.compress;
 
 	using com.evteria.io;
+	using com.evteria.easypack.constant;
 
 	/// <summary>Page that compresses the script files listed in the batch process metadata.</summary>
 	public class Compress : GenericPage
@@ -21,7 +22,7 @@ namespace aspx.easypack.ajax.action
 			try
 			{
 				// The metadata file is resolved from the site root, not from this page's folder.
-				using(Stream sr = File.Open(Server.MapPath("/resources/metadata/BatchProcess.xml"), FileMode.Open))
+				using(Stream sr = File.Open(Server.MapPath(Constant.BATCH_XML_FILE_PATH), FileMode.Open))
 				{
 					XmlTextReader xtr = new XmlTextReader(sr);
 

@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Xml;
 using com.evteria.convert;
+using com.evteria.easypack.constant;
 using com.evteria.userinterface;
 
 
@@ -26,7 +27,7 @@ namespace aspx.easypack.ajax.view {
                 if(intCurrent != null ){
                     current = Convert.ToInt32(intCurrent);
                 }
-                using(System.IO.Stream file = File.Open(Server.MapPath("/resources/metadata/BatchProcess.xml"), FileMode.Open)){
+                using(Stream file = File.Open(Server.MapPath(Constant.BATCH_XML_FILE_PATH), FileMode.Open)){
                 
                     XmlTextReader reader = new XmlTextReader(file);
                     reader.XmlResolver = null;
@@ -40,7 +41,7 @@ namespace aspx.easypack.ajax.view {
                             count++;
                             if(count == current){
     							sourceFileName = reader.Value;
-    							Encoding encoding = System.Text.Encoding.GetEncoding(1254);
+    							Encoding encoding = Encoding.GetEncoding(com.evteria.constant.Constant.DATAREAD_CODE_PAGE);
     							StreamReader textReader = new StreamReader(sourceFileName, encoding);
     							result = textReader.ReadToEnd();
     							textReader.Close();

@@ -5,7 +5,7 @@ namespace com.evteria.orkinos.v2.constant {
 		public enum GUIState{NOT_INITED = 1, FILE_READY = 2}
 
 		/// <summary>
-		/// Code page JSCompressor uses for sources, headers and written output.
+		/// Code page JSCompressor and JSDocumentationGenerator use for sources, headers and written output.
 		/// </summary>
 		public const int CODEPAGE = 1254;
 

@@ -15,7 +15,7 @@ namespace com.evteria.orkinos.v2.text.document.js
 			"		<meta-data>\r\n"+
 			"			<info>XML documentation file generated with orkinos JS Documentation " +
 			"Generator</info>\r\n"+
-			"			<version>2.0.0@20060721</version>\r\n"+
+			"			<version>" + com.evteria.orkinos.v2.constant.Constant.ORKINOS_VERSION + "</version>\r\n"+
 			"			<copyright>2003 (C) evteria.example</copyright>\r\n"+
 			"			<url>http://www.evteria.example/orkinos/</url>\r\n"+
 			"		</meta-data>\r\n"+
@@ -56,7 +56,7 @@ namespace com.evteria.orkinos.v2.text.document.js
 		{
 			// The source is read and the result written with code page 1254, so characters outside
 			// that page are not preserved.
-			Encoding latin1 = Encoding.GetEncoding(1254);
+			Encoding latin1 = Encoding.GetEncoding(com.evteria.orkinos.v2.constant.Constant.CODEPAGE);
 			StreamReader sr = new StreamReader(sourcePath, latin1);
 			string input = sr.ReadToEnd();
 			sr.Close();
