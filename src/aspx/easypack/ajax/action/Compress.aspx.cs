@@ -22,9 +22,9 @@ namespace aspx.easypack.ajax.action
 			try
 			{
 				// The metadata file is resolved from the site root, not from this page's folder.
-				using(Stream sr = File.Open(Server.MapPath(Constant.BATCH_XML_FILE_PATH), FileMode.Open))
+				using(Stream file = File.Open(Server.MapPath(Constant.BATCH_XML_FILE_PATH), FileMode.Open))
 				{
-					XmlTextReader xtr = new XmlTextReader(sr);
+					XmlTextReader xtr = new XmlTextReader(file);
 
 					CodeCompressor compressor = new JSCompressor();
 
@@ -45,9 +45,9 @@ namespace aspx.easypack.ajax.action
 				// and reports the exception text instead.
 				result="SUCCESS";
 
-			}catch(Exception cb)
+			}catch(Exception exc)
 			{
-				result = cb.ToString();
+				result = exc.ToString();
 			}
 		}
 

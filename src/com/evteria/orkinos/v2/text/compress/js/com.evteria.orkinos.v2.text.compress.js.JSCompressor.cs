@@ -41,9 +41,9 @@ namespace com.evteria.orkinos.v2.text.compress.js {
 		public void Compress(string sourcePath, string destinationPath){
 			System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(com.evteria.orkinos.v2.constant.Constant.CODEPAGE);
 			StreamReader reader = new StreamReader(sourcePath, encoding);
-			string tobeCompressed = reader.ReadToEnd();
+			string toBeCompressed = reader.ReadToEnd();
 			reader.Close();
-			Compress(ref tobeCompressed);
+			Compress(ref toBeCompressed);
             
 			FileName sourceFileName = new FileName(sourcePath);
             
@@ -61,7 +61,7 @@ namespace com.evteria.orkinos.v2.text.compress.js {
 			// Overwrites the destination, with the header text placed before the banner.
 			StreamWriter strmWriter = new StreamWriter(destinationPath, false, encoding);
             
-			strmWriter.Write(header + tobeCompressed);
+			strmWriter.Write(header + toBeCompressed);
 			strmWriter.Close();
 
 		}

@@ -56,8 +56,8 @@ namespace com.evteria.orkinos.v2.text.document.js
 		{
 			// The source is read and the result written with code page 1254, so characters outside
 			// that page are not preserved.
-			Encoding latin1 = Encoding.GetEncoding(com.evteria.orkinos.v2.constant.Constant.CODEPAGE);
-			StreamReader sr = new StreamReader(sourcePath, latin1);
+			Encoding encoding = Encoding.GetEncoding(com.evteria.orkinos.v2.constant.Constant.CODEPAGE);
+			StreamReader sr = new StreamReader(sourcePath, encoding);
 			string input = sr.ReadToEnd();
 			sr.Close();
 			
@@ -70,7 +70,7 @@ namespace com.evteria.orkinos.v2.text.document.js
 			sb.Append(XML_HEADER);
 			sb.Append(input);
 			sb.Append(XML_FOOTER);
-			StreamWriter sw = new StreamWriter(destinationPath,false, latin1);        	
+			StreamWriter sw = new StreamWriter(destinationPath,false, encoding);        	
 			sw.Write(sb.ToString());
 			sw.Close();
 		}
