@@ -53,8 +53,7 @@ namespace aspx.easypack.ajax.action
 
 		private void CompressFile(string fileName, CodeCompressor compressor)
 		{
-			FileName theFileName = new FileName(fileName);
-			CompressFile(theFileName, compressor);
+			CompressFile(new FileName(fileName), compressor);
 		}
 
 		private void CompressFile(FileName theFileName, CodeCompressor compressor)

@@ -82,9 +82,8 @@ namespace com.evteria.orkinos.v2.text.document.js
 		private void MergeAllJavaDocComments(ref string input)
 		{				
 			MatchCollection mc = regJavadocComment.Matches(input);
-			int docCount = mc.Count;
 			StringBuilder temp = new StringBuilder();
-			for(int i = 0;i<docCount;i++)
+			for(int i = 0;i<mc.Count;i++)
 			{
 				temp.Append(mc[i].Value);				
 			}					
